@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Shows the saved profile photo, if any, on both menu images when the scene starts.
+/// </summary>
+public class InitializeProperties : MonoBehaviour
+{
+    public Image profileImage;
+    public Image profileMenuImage;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        Texture2D tex = new Texture2D(2, 2, TextureFormat.BGRA32, false);
+        // Returns null when no photo file exists, leaving both images unchanged.
+        tex = ProfileImage.LoadImageFile();
+        if (tex != null)
+        {
+            Sprite spr = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2());
+            profileImage.sprite = spr;
+            profileMenuImage.sprite = spr;
+        }
+    }
+}
