@@ -28,6 +28,9 @@ public class MainMenuScript : MonoBehaviour {
 		AppController.isDialogue = false;
         QuitPanel.SetActive (false);
 		RateUsPanel.SetActive (false);
+		// Signs the player in, so achievements are reported and the dashboard opens.
+		Social.localUser.Authenticate ((bool success) => {
+		});
 
 	}
 	

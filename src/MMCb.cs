@@ -1,0 +1,4 @@
+public static class MMCb {
+
+	public static bool isMM;
+}
