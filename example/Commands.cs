@@ -77,13 +77,13 @@ public static class Commands
         }
         if (colliderA.isTrigger || colliderB.isTrigger)
         {
-            a.SendMessage("OnTriggerEnter2D", colliderB);
-            b.SendMessage("OnTriggerEnter2D", colliderA);
+            a.SendMessage("OnTriggerEnter2D", colliderB, SendMessageOptions.DontRequireReceiver);
+            b.SendMessage("OnTriggerEnter2D", colliderA, SendMessageOptions.DontRequireReceiver);
         }
         else
         {
-            a.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = b });
-            b.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = a });
+            a.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = b }, SendMessageOptions.DontRequireReceiver);
+            b.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = a }, SendMessageOptions.DontRequireReceiver);
         }
     }
 

@@ -276,6 +276,7 @@ public static class Scenes
         var car = Obj("Car", null, "car");
         car.AddComponent<SimpleControlVehicle>().maxSpeed = 5;
         car.AddComponent<Destroyer>();
+        car.AddComponent<CarDestroy>();
         Collider(car, false);
         car.AddComponent<AudioSource>().clip = Clip("Engine");
         var run = camera.AddComponent<cameraMovement>();

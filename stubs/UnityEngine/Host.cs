@@ -152,9 +152,9 @@ namespace UnityEngine
             {
                 if (m.Invoke(b, args) is IEnumerator routine) Step(b, routine);
             }
-            catch (TargetInvocationException e)
+            catch (Exception e)
             {
-                Report(e.InnerException);
+                Report(e is TargetInvocationException inner ? inner.InnerException : e);
             }
             return true;
         }
@@ -179,7 +179,10 @@ namespace UnityEngine
 
         internal static void Schedule(MonoBehaviour owner, float time, string method) => timers.Add((owner, now + time, null, method));
 
-        internal static void Destroy(GameObject go, float t) => destroys.Add((go, now + t));
+        internal static void Destroy(GameObject go, float t)
+        {
+            if (go is not null) destroys.Add((go, now + t));
+        }
 
         static void DestroyNow(GameObject go)
         {
