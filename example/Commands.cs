@@ -99,15 +99,22 @@ public static class Commands
         var scene = SceneManager.GetActiveScene();
         Console.WriteLine("scene " + scene.name);
         foreach (var root in scene.GetRootGameObjects()) Tree(root.transform, "  ");
+        Console.WriteLine("DontDestroyOnLoad");
+        foreach (var root in Host.kept) Tree(root.transform, "  ");
     }
 
     static void Tree(Transform t, string indent)
     {
         var text = t.GetComponent<Text>();
         var image = t.GetComponent<Image>();
+        var sprite = image?.sprite;
         Console.WriteLine(indent + t.name + (t.gameObject.activeSelf ? "" : " (inactive)")
+            + (t is RectTransform ? "" : " at (" + Number(t.position.x) + ", " + Number(t.position.y) + ")")
             + (text != null ? " \"" + text.text + "\"" : "")
-            + (image != null ? " fill " + image.fillAmount.ToString("0.##", CultureInfo.InvariantCulture) : ""));
+            + (image != null ? " fill " + Number(image.fillAmount) : "")
+            + (sprite == null ? "" : " sprite " + (sprite.name != "" ? sprite.name : sprite.texture.width + "x" + sprite.texture.height)));
         for (int i = 0; i < t.childCount; i++) Tree(t.GetChild(i), indent + "  ");
     }
+
+    static string Number(float value) => value.ToString("0.##", CultureInfo.InvariantCulture);
 }

@@ -57,13 +57,13 @@ public static class Scenes
         menu.RateUsPanel = Obj("RateUsPanel", canvas);
         menu.scrollerTransform = Obj("Scroller", canvas).transform;
         menu.settingPanel = Obj("SettingPanel", canvas);
-        menu.settingPanel.AddComponent<Animator>();
+        Slide(menu.settingPanel);
         var achievementDialogue = Obj("AchievementDialogue", canvas);
         achievementDialogue.AddComponent<Animator>();
         menu.achievementDialogue = Obj("AchievementList", achievementDialogue);
         menu.achievementCounterText = Label("AchievementCount", achievementDialogue);
         menu.storeInApp = Obj("StoreInApp", canvas);
-        menu.storeInApp.AddComponent<Animator>();
+        Slide(menu.storeInApp);
         StoreButton(menu.storeInApp, "Coins200", 0, 200);
         StoreButton(menu.storeInApp, "Coins250", 1, 250);
         StoreButton(menu.storeInApp, "Coins150", 2, 150);
@@ -90,6 +90,14 @@ public static class Scenes
         var saved = profile.AddComponent<InitializeProperties>();
         saved.profileImage = photo;
         saved.profileMenuImage = menuPhoto;
+    }
+
+    // The menu reads a panel's z as its state: the Open clip leaves it at z 1, the Close clip at z 0.
+    static void Slide(GameObject panel)
+    {
+        var clips = panel.AddComponent<Animator>().clips;
+        clips["Open"] = new Vector3(0, 0, 1);
+        clips["Close"] = new Vector3(0, 0, 0);
     }
 
     static InAppPurchased StoreButton(GameObject store, string name, int inappNumber, int coins)
@@ -323,6 +331,7 @@ public static class Scenes
         var made = new GameObject(name);
         if (tag != null) made.tag = tag;
         if (parent != null) made.transform.SetParent(parent.transform);
+        if (parent != null && parent.transform is RectTransform) made.AddComponent<RectTransform>();
         return made;
     }
 

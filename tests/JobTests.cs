@@ -44,6 +44,11 @@ public class JobTests : GameTest
         Assert.False(menu.QuitPanel.activeSelf);
         popup.SetActive(false);
 
+        Do("click Menu OpenStore", "wait 1", "key Escape");
+        Assert.False(menu.QuitPanel.activeSelf);
+        Do("click Menu CloseStore", "wait 1", "key Escape");
+        Assert.True(menu.QuitPanel.activeSelf);
+
         Do("click Menu StatsBtn");
         Assert.Equal("STATS", Scene);
         Assert.Equal("MainMenu", PlayerPrefs.GetString("Level"));

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's components and assets (Camera, AudioSource, Animator,
 // SpriteRenderer, Collider2D, Texture2D, Sprite): only what the game's scripts call. Nothing is
-// drawn or heard; a sound or an animation prints one line.
+// drawn or heard; a sound or an animation prints one line, and a clip moves its object.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
@@ -39,7 +40,15 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        public void SetTrigger(string name) => Console.WriteLine("[animation] " + this.name + " " + name);
+        /// <summary>Host side: where each trigger's clip leaves the object, once it has played.</summary>
+        public Dictionary<string, Vector3> clips = new Dictionary<string, Vector3>();
+        public float clipLength = 0.5f;
+
+        public void SetTrigger(string name)
+        {
+            Console.WriteLine("[animation] " + this.name + " " + name);
+            if (clips.TryGetValue(name, out var end)) Host.After(clipLength, () => transform.localPosition = end);
+        }
     }
 
     public class SpriteRenderer : Component

@@ -91,7 +91,7 @@ namespace UnityEngine
 
     public class WaitForEndOfFrame { }
 
-    /// <summary>The sign-in stand-in: signing in always succeeds, and reports are kept.</summary>
+    /// <summary>The sign-in stand-in: signing in always succeeds, and reports are kept and printed.</summary>
     public static class Social
     {
         public static LocalUser localUser { get; private set; } = new LocalUser();
@@ -101,6 +101,7 @@ namespace UnityEngine
         public static void ReportProgress(string achievementID, double progress, Action<bool> callback)
         {
             reported.Add(achievementID);
+            Console.WriteLine("[device] reports the achievement " + achievementID);
             callback(true);
         }
 

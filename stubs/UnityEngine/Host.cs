@@ -25,10 +25,12 @@ namespace UnityEngine
         static double now;
         static HashSet<KeyCode> pressed = new HashSet<KeyCode>();
         static readonly List<(MonoBehaviour owner, double due, IEnumerator routine, string method)> timers = new();
-        static readonly List<(GameObject target, double due)> destroys = new();
+        static readonly List<(Action act, double due)> later = new();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new();
 
         public static IEnumerable<KeyValuePair<string, object>> prefs => PlayerPrefs.values;
+        /// <summary>The objects kept across scenes, listed apart from the scene's own.</summary>
+        public static GameObject[] kept => objects.Where(o => o.transform.parent is null && o.kept).ToArray();
 
         /// <summary>The key is down during the next frame only.</summary>
         public static void Press(KeyCode key) => pressed.Add(key);
@@ -63,10 +65,10 @@ namespace UnityEngine
                 if (t.routine != null) Step(t.owner, t.routine);
                 else Send(t.owner, t.method);
             }
-            foreach (var d in destroys.Where(d => d.due <= now + 1e-6).ToList())
+            foreach (var l in later.Where(l => l.due <= now + 1e-6).ToList())
             {
-                destroys.Remove(d);
-                DestroyNow(d.target);
+                later.Remove(l);
+                l.act();
             }
             Input.down.Clear();
             if (pending != null) Load();
@@ -77,7 +79,7 @@ namespace UnityEngine
             objects.Clear();
             behaviours.Clear();
             timers.Clear();
-            destroys.Clear();
+            later.Clear();
             pressed.Clear();
             Input.down.Clear();
             pending = sceneName = null;
@@ -118,22 +120,24 @@ namespace UnityEngine
                 if (go.transform.parent is null && go.activeInHierarchy) Enable(go, true);
         }
 
-        // Awake once, then OnEnable or OnDisable, down the hierarchy.
+        // Awake once (an AudioSource with a clip plays on awake), then OnEnable or OnDisable, down
+        // the hierarchy.
         internal static void Enable(GameObject go, bool on)
         {
-            foreach (var b in go.components.OfType<MonoBehaviour>().ToList()) Switch(b, on);
+            foreach (var b in go.components.OfType<Behaviour>().ToList()) Switch(b, on);
             foreach (var child in go.transform.children.ToList())
                 if (child.gameObject.activeSelf) Enable(child.gameObject, on);
         }
 
-        internal static void Switch(MonoBehaviour b, bool on)
+        internal static void Switch(Behaviour b, bool on)
         {
             if (on && !b.awoken)
             {
                 b.awoken = true;
-                Send(b, "Awake");
+                if (b is AudioSource { clip: not null } source) source.Play();
+                if (b is MonoBehaviour awake) Send(awake, "Awake");
             }
-            if (b.enabled) Send(b, on ? "OnEnable" : "OnDisable");
+            if (b is MonoBehaviour m && b.enabled) Send(m, on ? "OnEnable" : "OnDisable");
         }
 
         // Calls a message by name, private ones too; false when the script has no such method.
@@ -181,8 +185,10 @@ namespace UnityEngine
 
         internal static void Destroy(GameObject go, float t)
         {
-            if (go is not null) destroys.Add((go, now + t));
+            if (go is not null) After(t, () => DestroyNow(go));
         }
+
+        internal static void After(float t, Action act) => later.Add((act, now + t));
 
         static void DestroyNow(GameObject go)
         {

@@ -120,11 +120,12 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         public bool enabled = true;
+        internal bool awoken;
     }
 
     public class MonoBehaviour : Behaviour
     {
-        internal bool awoken, started;
+        internal bool started;
 
         public void StartCoroutine(IEnumerator routine) => Host.Step(this, routine);
         public void Invoke(string methodName, float time) => Host.Schedule(this, time, methodName);
