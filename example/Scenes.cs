@@ -136,7 +136,7 @@ public static class Scenes
         var coins = Label("CoinsText", canvas);
         var scroll = Obj("ScrollView", canvas).AddComponent<ScrollSnapRect>();
         var cars = Obj("Cars", scroll.gameObject);
-        scroll.content = cars.AddComponent<RectTransform>();
+        scroll.content = (RectTransform)cars.transform;
         cars.AddComponent<AudioSource>();
         var garage = cars.AddComponent<Char_movement>();
         garage.TotalCoins = coins;
