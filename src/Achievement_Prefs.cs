@@ -2,9 +2,10 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Checks every milestone each frame and moves each achievement through three stored states: 0
-/// locked, 1 unlocked but not yet reported, 2 reported. Each state is written before its effects
-/// run, so a later frame never repeats them.
+/// Checks every milestone each frame and moves each achievement through four stored states: 0
+/// locked, 1 unlocked but not yet reported, 2 reported, 3 counted in scene 1 while signed out and
+/// not yet reported. Each state is written before its effects run, so a later frame never repeats
+/// them.
 /// </summary>
 public class Achievement_Prefs : MonoBehaviour
 {
@@ -63,13 +64,13 @@ public class Achievement_Prefs : MonoBehaviour
             }
         }
 
-        // Outside scene 1, reporting waits for authentication. The state stays 1 until a frame
+        // Outside scene 1, reporting waits for authentication. The state stays 1 or 3 until a frame
         // where the user is signed in, so the report is retried later.
         if (SceneManager.GetActiveScene().buildIndex!=1)
         {
             if (Social.localUser.authenticated)
             {
-                if (PlayerPreferences.GetAchievementUnlocked("Ach_1") == 1)
+                if (PlayerPreferences.GetAchievementUnlocked("Ach_1") == 1 || PlayerPreferences.GetAchievementUnlocked("Ach_1") == 3)
                 {
                     // Reports 100 percent, which completes the achievement in one step. The
                     // callback result is ignored, so the state moves to 2 even if the report
@@ -83,8 +84,8 @@ public class Achievement_Prefs : MonoBehaviour
         else
         {
 
-            // In scene 1, state 1 always moves to 2 in this same frame, whether or not the user is
-            // authenticated. An unauthenticated unlock is therefore never reported.
+            // In scene 1, state 1 moves on in this same frame: to 2 when the user is authenticated,
+            // else to 3, which a later scene reports once the user is signed in.
             if (PlayerPreferences.GetAchievementUnlocked("Ach_1") == 1)
             {
                 if (Social.localUser.authenticated)
@@ -99,7 +100,7 @@ public class Achievement_Prefs : MonoBehaviour
                 SetTextValues();
                 confetties.SetActive(true);
                 Invoke("CloseConfetties", 3);
-                PlayerPreferences.SetAchievementUnlocked("Ach_1", 2);
+                PlayerPreferences.SetAchievementUnlocked("Ach_1", Social.localUser.authenticated ? 2 : 3);
 
                 
             }
@@ -125,7 +126,7 @@ public class Achievement_Prefs : MonoBehaviour
         {
             if (Social.localUser.authenticated)
             {
-                if (PlayerPreferences.GetAchievementUnlocked("Ach_2") == 1)
+                if (PlayerPreferences.GetAchievementUnlocked("Ach_2") == 1 || PlayerPreferences.GetAchievementUnlocked("Ach_2") == 3)
                 {
                     Social.ReportProgress(achievement_Id[1], 100.0f, (bool success) => {
                     });
@@ -149,7 +150,7 @@ public class Achievement_Prefs : MonoBehaviour
                 confetties.SetActive(true);
                 Invoke("CloseConfetties", 3);
                 SetTextValues();
-                PlayerPreferences.SetAchievementUnlocked("Ach_2", 2);
+                PlayerPreferences.SetAchievementUnlocked("Ach_2", Social.localUser.authenticated ? 2 : 3);
             }
 
         }
@@ -176,7 +177,7 @@ public class Achievement_Prefs : MonoBehaviour
         {
             if (Social.localUser.authenticated)
             {
-                if (PlayerPreferences.GetAchievementUnlocked("Ach_3") == 1)
+                if (PlayerPreferences.GetAchievementUnlocked("Ach_3") == 1 || PlayerPreferences.GetAchievementUnlocked("Ach_3") == 3)
                 {
                     Social.ReportProgress(achievement_Id[2], 100.0f, (bool success) => {
                     });
@@ -199,7 +200,7 @@ public class Achievement_Prefs : MonoBehaviour
                 confetties.SetActive(true);
                 Invoke("CloseConfetties", 3);
                 SetTextValues();
-                PlayerPreferences.SetAchievementUnlocked("Ach_3", 2);
+                PlayerPreferences.SetAchievementUnlocked("Ach_3", Social.localUser.authenticated ? 2 : 3);
             }
 
         }
@@ -224,7 +225,7 @@ public class Achievement_Prefs : MonoBehaviour
         {
             if (Social.localUser.authenticated)
             {
-                if (PlayerPreferences.GetAchievementUnlocked("Ach_4") == 1)
+                if (PlayerPreferences.GetAchievementUnlocked("Ach_4") == 1 || PlayerPreferences.GetAchievementUnlocked("Ach_4") == 3)
                 {
                     Social.ReportProgress(achievement_Id[3], 100.0f, (bool success) => {
                     });
@@ -246,7 +247,7 @@ public class Achievement_Prefs : MonoBehaviour
                 confetties.SetActive(true);
                 Invoke("CloseConfetties", 3);
                 SetTextValues();
-                PlayerPreferences.SetAchievementUnlocked("Ach_4", 2);
+                PlayerPreferences.SetAchievementUnlocked("Ach_4", Social.localUser.authenticated ? 2 : 3);
             }
                 
         }
@@ -271,7 +272,7 @@ public class Achievement_Prefs : MonoBehaviour
         {
             if (Social.localUser.authenticated)
             {
-                if (PlayerPreferences.GetAchievementUnlocked("Ach_5") == 1)
+                if (PlayerPreferences.GetAchievementUnlocked("Ach_5") == 1 || PlayerPreferences.GetAchievementUnlocked("Ach_5") == 3)
                 {
                     Social.ReportProgress(achievement_Id[4], 100.0f, (bool success) => {
                     });
@@ -293,7 +294,7 @@ public class Achievement_Prefs : MonoBehaviour
                 confetties.SetActive(true);
                 Invoke("CloseConfetties", 3);
                 SetTextValues();
-                PlayerPreferences.SetAchievementUnlocked("Ach_5", 2);
+                PlayerPreferences.SetAchievementUnlocked("Ach_5", Social.localUser.authenticated ? 2 : 3);
             }
                 
         }
@@ -317,7 +318,7 @@ public class Achievement_Prefs : MonoBehaviour
         {
             if (Social.localUser.authenticated)
             {
-                if (PlayerPreferences.GetAchievementUnlocked("Ach_6") == 1)
+                if (PlayerPreferences.GetAchievementUnlocked("Ach_6") == 1 || PlayerPreferences.GetAchievementUnlocked("Ach_6") == 3)
                 {
                     Social.ReportProgress(achievement_Id[5], 100.0f, (bool success) => {
                     });
@@ -340,7 +341,7 @@ public class Achievement_Prefs : MonoBehaviour
                 Invoke("CloseConfetties", 3);
                 SetTextValues();
 
-                PlayerPreferences.SetAchievementUnlocked("Ach_6", 2);
+                PlayerPreferences.SetAchievementUnlocked("Ach_6", Social.localUser.authenticated ? 2 : 3);
             }
 
         }
@@ -364,7 +365,7 @@ public class Achievement_Prefs : MonoBehaviour
         {
             if (Social.localUser.authenticated)
             {
-                if (PlayerPreferences.GetAchievementUnlocked("Ach_7") == 1)
+                if (PlayerPreferences.GetAchievementUnlocked("Ach_7") == 1 || PlayerPreferences.GetAchievementUnlocked("Ach_7") == 3)
                 {
                     Social.ReportProgress(achievement_Id[6], 100.0f, (bool success) => {
                     });
@@ -386,7 +387,7 @@ public class Achievement_Prefs : MonoBehaviour
                 confetties.SetActive(true);
                 Invoke("CloseConfetties", 3);
                 SetTextValues();
-                PlayerPreferences.SetAchievementUnlocked("Ach_7", 2);
+                PlayerPreferences.SetAchievementUnlocked("Ach_7", Social.localUser.authenticated ? 2 : 3);
             }
                 
         }
@@ -412,7 +413,7 @@ public class Achievement_Prefs : MonoBehaviour
         {
             if (Social.localUser.authenticated)
             {
-                if (PlayerPreferences.GetAchievementUnlocked("Ach_8") == 1)
+                if (PlayerPreferences.GetAchievementUnlocked("Ach_8") == 1 || PlayerPreferences.GetAchievementUnlocked("Ach_8") == 3)
                 {
                     Social.ReportProgress(achievement_Id[7], 100.0f, (bool success) => {
                     });
@@ -435,7 +436,7 @@ public class Achievement_Prefs : MonoBehaviour
                 Invoke("CloseConfetties", 3);
                 SetTextValues();
 
-                PlayerPreferences.SetAchievementUnlocked("Ach_8", 2);
+                PlayerPreferences.SetAchievementUnlocked("Ach_8", Social.localUser.authenticated ? 2 : 3);
             }
                 
         }
@@ -460,7 +461,7 @@ public class Achievement_Prefs : MonoBehaviour
         {
             if (Social.localUser.authenticated)
             {
-                if (PlayerPreferences.GetAchievementUnlocked("Ach_9") == 1)
+                if (PlayerPreferences.GetAchievementUnlocked("Ach_9") == 1 || PlayerPreferences.GetAchievementUnlocked("Ach_9") == 3)
                 {
                     Social.ReportProgress(achievement_Id[8], 100.0f, (bool success) => {
                     });
@@ -483,7 +484,7 @@ public class Achievement_Prefs : MonoBehaviour
                     Invoke("CloseConfetties", 3);
                     SetTextValues();
 
-                    PlayerPreferences.SetAchievementUnlocked("Ach_9", 2);
+                    PlayerPreferences.SetAchievementUnlocked("Ach_9", Social.localUser.authenticated ? 2 : 3);
                 }
 
         }
@@ -507,7 +508,7 @@ public class Achievement_Prefs : MonoBehaviour
         {
             if (Social.localUser.authenticated) 
             {
-                if (PlayerPreferences.GetAchievementUnlocked("Ach_10") == 1)
+                if (PlayerPreferences.GetAchievementUnlocked("Ach_10") == 1 || PlayerPreferences.GetAchievementUnlocked("Ach_10") == 3)
                 {
                     Social.ReportProgress(achievement_Id[9], 100.0f, (bool success) => {
                     });
@@ -530,7 +531,7 @@ public class Achievement_Prefs : MonoBehaviour
                 confetties.SetActive(true);
                 Invoke("CloseConfetties", 3);
                 SetTextValues();
-                PlayerPreferences.SetAchievementUnlocked("Ach_10", 2);
+                PlayerPreferences.SetAchievementUnlocked("Ach_10", Social.localUser.authenticated ? 2 : 3);
             }
                 
         }
@@ -555,7 +556,7 @@ public class Achievement_Prefs : MonoBehaviour
         {
             if (Social.localUser.authenticated)
             {
-                if (PlayerPreferences.GetAchievementUnlocked("Ach_11") == 1)
+                if (PlayerPreferences.GetAchievementUnlocked("Ach_11") == 1 || PlayerPreferences.GetAchievementUnlocked("Ach_11") == 3)
                 {
                     Social.ReportProgress(achievement_Id[10], 100.0f, (bool success) => {
                     });
@@ -579,7 +580,7 @@ public class Achievement_Prefs : MonoBehaviour
                 Invoke("CloseConfetties", 3);
                 SetTextValues();
 
-                PlayerPreferences.SetAchievementUnlocked("Ach_11", 2);
+                PlayerPreferences.SetAchievementUnlocked("Ach_11", Social.localUser.authenticated ? 2 : 3);
             }
 
         }
@@ -603,7 +604,7 @@ public class Achievement_Prefs : MonoBehaviour
         {
             if (Social.localUser.authenticated)
             {
-                if (PlayerPreferences.GetAchievementUnlocked("Ach_12") == 1)
+                if (PlayerPreferences.GetAchievementUnlocked("Ach_12") == 1 || PlayerPreferences.GetAchievementUnlocked("Ach_12") == 3)
                 {
                     Social.ReportProgress(achievement_Id[11], 100.0f, (bool success) => {
                     });
@@ -627,7 +628,7 @@ public class Achievement_Prefs : MonoBehaviour
                 Invoke("CloseConfetties", 3);
                 SetTextValues();
 
-                PlayerPreferences.SetAchievementUnlocked("Ach_12", 2);
+                PlayerPreferences.SetAchievementUnlocked("Ach_12", Social.localUser.authenticated ? 2 : 3);
             }
                 
         }
@@ -654,7 +655,7 @@ public class Achievement_Prefs : MonoBehaviour
         {
             if (Social.localUser.authenticated)
             {
-                if (PlayerPreferences.GetAchievementUnlocked("Ach_13") == 1)
+                if (PlayerPreferences.GetAchievementUnlocked("Ach_13") == 1 || PlayerPreferences.GetAchievementUnlocked("Ach_13") == 3)
                 {
                     Social.ReportProgress(achievement_Id[12], 100.0f, (bool success) => {
                     });
@@ -676,7 +677,7 @@ public class Achievement_Prefs : MonoBehaviour
                 confetties.SetActive(true);
                 Invoke("CloseConfetties", 3);
                 SetTextValues();
-                PlayerPreferences.SetAchievementUnlocked("Ach_13", 2);
+                PlayerPreferences.SetAchievementUnlocked("Ach_13", Social.localUser.authenticated ? 2 : 3);
             }
                 
         }
@@ -700,7 +701,7 @@ public class Achievement_Prefs : MonoBehaviour
         {
             if (Social.localUser.authenticated)
             {
-                if (PlayerPreferences.GetAchievementUnlocked("Ach_14") == 1)
+                if (PlayerPreferences.GetAchievementUnlocked("Ach_14") == 1 || PlayerPreferences.GetAchievementUnlocked("Ach_14") == 3)
                 {
                     Social.ReportProgress(achievement_Id[13], 100.0f, (bool success) => {
                     });
@@ -725,7 +726,7 @@ public class Achievement_Prefs : MonoBehaviour
 
                 SetTextValues();
 
-                PlayerPreferences.SetAchievementUnlocked("Ach_14", 2);
+                PlayerPreferences.SetAchievementUnlocked("Ach_14", Social.localUser.authenticated ? 2 : 3);
             }
                 
         }
@@ -750,7 +751,7 @@ public class Achievement_Prefs : MonoBehaviour
         {
             if (Social.localUser.authenticated)
             {
-                if (PlayerPreferences.GetAchievementUnlocked("Ach_15") == 1)
+                if (PlayerPreferences.GetAchievementUnlocked("Ach_15") == 1 || PlayerPreferences.GetAchievementUnlocked("Ach_15") == 3)
                 {
                     Social.ReportProgress(achievement_Id[14], 100.0f, (bool success) => {
                     });
@@ -774,7 +775,7 @@ public class Achievement_Prefs : MonoBehaviour
                 Invoke("CloseConfetties", 3);
                 SetTextValues();
 
-                PlayerPreferences.SetAchievementUnlocked("Ach_15", 2);
+                PlayerPreferences.SetAchievementUnlocked("Ach_15", Social.localUser.authenticated ? 2 : 3);
             }
                 
         }
@@ -798,7 +799,7 @@ public class Achievement_Prefs : MonoBehaviour
         {
             if (Social.localUser.authenticated)
             {
-                if (PlayerPreferences.GetAchievementUnlocked("Ach_16") == 1)
+                if (PlayerPreferences.GetAchievementUnlocked("Ach_16") == 1 || PlayerPreferences.GetAchievementUnlocked("Ach_16") == 3)
                 {
                     Social.ReportProgress(achievement_Id[15], 100.0f, (bool success) => {
                     });
@@ -819,7 +820,7 @@ public class Achievement_Prefs : MonoBehaviour
                 confetties.SetActive(true);
                 Invoke("CloseConfetties", 3);
                 SetTextValues();
-                PlayerPreferences.SetAchievementUnlocked("Ach_16", 2);
+                PlayerPreferences.SetAchievementUnlocked("Ach_16", Social.localUser.authenticated ? 2 : 3);
             }
                 
         }
@@ -847,7 +848,7 @@ public class Achievement_Prefs : MonoBehaviour
         {
             if (Social.localUser.authenticated)
             {
-                if (PlayerPreferences.GetAchievementUnlocked("Ach_17") == 1)
+                if (PlayerPreferences.GetAchievementUnlocked("Ach_17") == 1 || PlayerPreferences.GetAchievementUnlocked("Ach_17") == 3)
                 {
                     Social.ReportProgress(achievement_Id[16], 100.0f, (bool success) => {
                     });
@@ -871,7 +872,7 @@ public class Achievement_Prefs : MonoBehaviour
                 Invoke("CloseConfetties", 3);
                 SetTextValues();
 
-                PlayerPreferences.SetAchievementUnlocked("Ach_17", 2);
+                PlayerPreferences.SetAchievementUnlocked("Ach_17", Social.localUser.authenticated ? 2 : 3);
             }
                 
         }

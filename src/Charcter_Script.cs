@@ -41,9 +41,9 @@ public class Charcter_Script : MonoBehaviour
 
     private void Start()
     {
-        // When "Buy_All" is 1, every card unlocks itself on start. Each call also adds one to
-        // CarsUnlocked.
-        if (PlayerPrefs.GetInt("Buy_All") == 1)
+        // When "Buy_All" is 1, every card still locked unlocks itself on start. Each call also
+        // adds one to CarsUnlocked.
+        if (PlayerPrefs.GetInt("Buy_All") == 1 && CharPrefs.GetLock(transform.name) == 0)
         {
             transform.parent.GetComponent<Char_movement>().UnlockAll(int.Parse(transform.tag));
         }

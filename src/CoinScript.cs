@@ -4,6 +4,7 @@ public class CoinScript : MonoBehaviour {
 
     float timer;
     bool isLerp;
+    bool collected;
     float duration = 0.1f;
     private AudioSource audioSource;
     public AudioClip coinSound;
@@ -17,9 +18,10 @@ public class CoinScript : MonoBehaviour {
 
     void OnTriggerEnter2D(Collider2D col)
     {
-        // Both the car body and its wheels collect coins.
-        if (col.transform.tag == "car" || col.transform.tag == "Wheel")
+        // Both the car body and its wheels collect coins, but a coin counts once.
+        if ((col.transform.tag == "car" || col.transform.tag == "Wheel") && !collected)
         {
+            collected = true;
             audioSource.PlayOneShot(coinSound);
             PlayerPreferences prefs = new PlayerPreferences();
             prefs.SetLastCoins();

@@ -12,6 +12,7 @@ public class FuelSystemScript : MonoBehaviour
     float nextFuelPoint;
 
     SimpleControlVehicle car;
+    float topSpeed;
 
     float fuelValue;
     bool fuelCheck;
@@ -26,6 +27,7 @@ public class FuelSystemScript : MonoBehaviour
     public void StartFuel()
     {
         car = Camera.main.GetComponent<cameraMovement>().carPosition.gameObject.GetComponent<SimpleControlVehicle>();
+        topSpeed = car.maxSpeed;
         fuelValue = fuel;
         StartCoroutine(FuelUse());
 
@@ -66,11 +68,13 @@ public class FuelSystemScript : MonoBehaviour
 
     IEnumerator ZeroSpeed()
     {
-        // If fuel is back above 1 before the car stops, draining resumes. Otherwise maxSpeed falls
-        // by 0.1 every 0.1 s until it reaches 0.1 or less, and then the run ends.
+        // If fuel is back above 1 before the car stops, the top speed is restored and draining
+        // resumes. Otherwise maxSpeed falls by 0.1 every 0.1 s until it reaches 0.1 or less, and
+        // then the run ends.
         if (fuel > 1)
         {
 
+            car.maxSpeed = topSpeed;
             StartCoroutine(FuelUse());
 
 

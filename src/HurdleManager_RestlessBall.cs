@@ -51,7 +51,7 @@ public class HurdleManager_RestlessBall : MonoBehaviour
 	{
       
 		float randomy = Random.Range (hurdleMinY, hurdleMaxY);
-		HurdlePool [currentHurdle].transform.position = new Vector2 (spawnXpos, 0);
+		HurdlePool [currentHurdle].transform.position = new Vector2 (spawnXpos, randomy);
      
                 // Each call moves the spawn point 15 to 20 units ahead. The first hurdle sits at
                 // 4, so the second lands between 19 and 24.

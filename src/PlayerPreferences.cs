@@ -151,7 +151,8 @@ public class PlayerPreferences {
 	}
 
 	/// <summary>
-	/// An achievement's state under its own name: 0 locked, 1 unlocked, 2 reported.
+	/// An achievement's state under its own name: 0 locked, 1 unlocked, 2 reported, 3 counted but
+	/// not yet reported.
 	/// </summary>
 	public static int GetAchievementUnlocked(string name){
 		return PlayerPrefs.GetInt(name);

@@ -45,6 +45,7 @@ public class ProfileImage : MonoBehaviour
         Sprite spr = Sprite.Create(tex, new Rect(0, 0, texture.width, texture.height), new Vector2());
         maineMenuImage.sprite = spr;
         profileMenuImage.sprite = spr;
+        Destroy(texture);
     }
 
     public void SaveImageFile(Texture2D data)

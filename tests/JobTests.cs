@@ -145,7 +145,8 @@ public class JobTests : GameTest
         Do("load \"Level 1\"", "wait 1");
         var hurdles = GameObject.FindGameObjectsWithTag("hurdle");
         Assert.Equal(new float[] { 20, 40, 60 }, hurdles.Select(h => h.transform.position.x));
-        Do("touch Car Coin");
+        GameObject car = Find("Car"), coin = Find("Coin");
+        Host.Frame(input: () => { Commands.Touch(car, coin); Commands.Touch(car, coin); });
         Assert.Equal("1", Get<Text>("CoinText").text);
         Do("wait 1");
         Touch(Find("Car"), hurdles[0]);

@@ -12,7 +12,7 @@ public class RuleTests : GameTest
     {
         PlayerPrefs.SetInt("Buy_All", 1);
         Do("load STORE", "wait 0.1");
-        Assert.Equal(13, PlayerPrefs.GetInt("CarsUnlocked"));
+        Assert.Equal(12, PlayerPrefs.GetInt("CarsUnlocked"));
         Assert.All(Enumerable.Range(0, 13), i => Assert.False(Find("C" + i).transform.GetChild(0).gameObject.activeSelf));
         Do("load Store", "wait 0.1");
         Assert.Equal(1, PlayerPrefs.GetInt("Level 4"));
@@ -43,6 +43,21 @@ public class RuleTests : GameTest
         Assert.Empty(Social.reported);
         Do("wait 3");
         Assert.Null(Find("Confetti"));
+    }
+
+    [Fact]
+    public void AnAchievementCountedInTheMenuWhileSignedOutIsReportedOnceSignedIn()
+    {
+        Social.TestSetSignInFails(true);
+        Boot();
+        PlayerPrefs.SetInt("totalCoin", 100);
+        Do("wait 0.1");
+        Assert.Equal(1, PlayerPrefs.GetInt("Acheivement_Counter_Total"));
+        Assert.Empty(Social.reported);
+        Social.TestSetSignInFails(false);
+        Do("load MainMenu", "load GameOver", "wait 0.1");
+        Assert.Equal(new[] { LanlaRel.achievement_champion }, Social.reported);
+        Assert.Equal(2, PlayerPrefs.GetInt("Ach_1"));
     }
 
     [Fact]
@@ -81,6 +96,7 @@ public class RuleTests : GameTest
         Touch(Find("Car"), GameObject.FindGameObjectWithTag("fuel"));
         Do("wait 1");
         Assert.InRange(fuel.fuel, 99f, 99.9f);
+        Assert.Equal(5, Get<SimpleControlVehicle>("Car").maxSpeed);
         Assert.Equal("Level 1", Scene);
     }
 

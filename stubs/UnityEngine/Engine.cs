@@ -91,9 +91,11 @@ namespace UnityEngine
 
     public class WaitForEndOfFrame { }
 
-    /// <summary>The sign-in stand-in: signing in always succeeds, and reports are kept and printed.</summary>
+    /// <summary>The sign-in stand-in: signing in succeeds unless a test's TestSetSignInFails says
+    /// otherwise, and reports are kept and printed.</summary>
     public static class Social
     {
+        internal static bool signInFails;
         public static LocalUser localUser { get; private set; } = new LocalUser();
         /// <summary>The achievement ids reported so far, for the host to read.</summary>
         public static readonly List<string> reported = new List<string>();
@@ -107,8 +109,12 @@ namespace UnityEngine
 
         public static void ShowAchievementsUI() => Console.WriteLine("[device] shows the achievements");
 
+        /// <summary>For a test: the player's next sign-ins fail, as when they cancel it.</summary>
+        public static void TestSetSignInFails(bool value) => signInFails = value;
+
         internal static void Reset()
         {
+            signInFails = false;
             localUser = new LocalUser();
             reported.Clear();
         }
@@ -120,8 +126,8 @@ namespace UnityEngine
 
         public void Authenticate(Action<bool> callback)
         {
-            authenticated = true;
-            callback(true);
+            authenticated = !Social.signInFails;
+            callback(authenticated);
         }
     }
 }

@@ -27,7 +27,7 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original) => Host.Clone((GameObject)original, null);
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Host.Clone((GameObject)original, position);
-        public static void Destroy(Object obj, float t = 0f) => Host.Destroy((GameObject)obj, t);
+        public static void Destroy(Object obj, float t = 0f) => Host.Destroy(obj as GameObject, t);
         public static void DontDestroyOnLoad(Object target) => ((GameObject)target).transform.root.gameObject.kept = true;
     }
 
