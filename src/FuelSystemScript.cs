@@ -106,7 +106,7 @@ public class FuelSystemScript : MonoBehaviour
     public void SpawnFuel1()
     {
 
-        GameObject CloneObj = Instantiate(fuelObject) as GameObject;
+        GameObject CloneObj = Instantiate(fuelObject);
         // The pickup is placed fuelValue units ahead of the camera. The int Random.Range(-2, 2)
         // gives y of -2, -1, 0 or 1.
         nextFuelPoint = Camera.main.transform.position.x + (fuelValue);

@@ -31,7 +31,7 @@ public class HurdleManager : MonoBehaviour {
 		// Picks uniformly from all hurdle prefabs; the int overload of Random.Range excludes the
 		// upper bound.
 		int r=Random.Range(0,Hurdle.Length);
-		var h =(GameObject) Instantiate(Hurdle[r]);
+		var h = Instantiate(Hurdle[r]);
 		h.transform.position = new Vector2(offset ,h.transform.localPosition.y  );
 		h.transform.parent = gameObject.transform;
 		// Each hurdle is placed 20 units further along, so hurdles never overlap in x.
@@ -40,7 +40,7 @@ public class HurdleManager : MonoBehaviour {
 	}
 	public void SpawnCoin()
 	{
-		var h =(GameObject) Instantiate(coin);
+		var h = Instantiate(coin);
 		// The coin is placed 1.5 times the updated offset ahead of the camera; with an offset of
 		// 40 that is camera x plus 60. Its y is an integer from -2 to 1.
 		h.transform.position = new Vector2(cameraTransform.position.x+offset+(offset/2),Random.Range(-2,2));

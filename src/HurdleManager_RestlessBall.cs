@@ -35,7 +35,7 @@ public class HurdleManager_RestlessBall : MonoBehaviour
                       
                         // The integer Random.Range excludes its upper bound, so every prefab index
                         // from 0 to Length-1 can be picked.
-                        HurdlePool [i] = (GameObject)Instantiate (HurdlePrefab [Random.Range(0,(HurdlePrefab.Length))], hurdlePoolPosition, Quaternion.identity);
+                        HurdlePool [i] = Instantiate (HurdlePrefab [Random.Range(0,(HurdlePrefab.Length))], hurdlePoolPosition, Quaternion.identity);
                         HurdlePool[i].transform.SetParent (HurdleParent.transform);
                         
 		}
