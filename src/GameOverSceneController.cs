@@ -80,32 +80,29 @@ public class GameOverSceneController : MonoBehaviour
 			prefs.ResetGameOver();
 			
 			
-			int b1 = prefs.GetBestCoins();
 			coins = prefs.GetLastCoins();
 			
-			if(coins > b1)
+			if(coins > prefs.GetBestCoins())
 			{
 				prefs.SetBestCoins(prefs.GetLastCoins());
 				
 			}
 			prefs.SetTotalCoins(prefs.GetLastCoins());
 			
-			float d1 = prefs.GetBestDistance();
 			distance = prefs.GetLastDistance();
-			if(distance > d1)
+			if(distance > prefs.GetBestDistance())
 			{
 				prefs.SetBestDistance(prefs.GetLastDistance());
 			}
 			prefs.SetTotalDistance(prefs.GetLastDistance());
 			
-			float t1 = prefs.GetBestTime();
 			// Run length in seconds is end minus start; for example, a start of 10.5 and an end of
 			// 70.5 give 60.
 			time = prefs.GetEndTime() - prefs.GetStartTime();
 			
 			prefs.SetLastTime(time);
 			
-			if(time > t1)
+			if(time > prefs.GetBestTime())
 			{
 				prefs.SetBestTime(prefs.GetLastTime());
 			}
@@ -180,9 +177,8 @@ public class GameOverSceneController : MonoBehaviour
 		// This plays the click sound on every call, so building the screen clicks three times.
 		PlayClick();
 		TimeSpan timeToDecode = TimeSpan.FromSeconds(time);
-		string timeInlevel = string.Format("{0:D2} : {1:D2} : {2:D2}", timeToDecode.Hours,
-		                                   timeToDecode.Minutes,timeToDecode.Seconds);
-		return timeInlevel;
+		return string.Format("{0:D2} : {1:D2} : {2:D2}", timeToDecode.Hours,
+		                     timeToDecode.Minutes,timeToDecode.Seconds);
 	}
 
 	public void PlayAgain()

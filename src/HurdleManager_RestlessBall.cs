@@ -55,8 +55,7 @@ public class HurdleManager_RestlessBall : MonoBehaviour
      
                 // Each call moves the spawn point 15 to 20 units ahead. The first hurdle sits at
                 // 4, so the second lands between 19 and 24.
-                float gap = Random.Range (15f, 20f);
-		spawnXpos += gap;
+		spawnXpos += Random.Range (15f, 20f);
 		// The index wraps to 0 after the last slot, so the oldest hurdle is the next one moved.
 		currentHurdle++;
 		if (currentHurdle >= HurdlePoolSize)

@@ -12,9 +12,8 @@ public class InitializeProperties : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        Texture2D tex = new Texture2D(2, 2, TextureFormat.BGRA32, false);
         // Returns null when no photo file exists, leaving both images unchanged.
-        tex = ProfileImage.LoadImageFile();
+        Texture2D tex = ProfileImage.LoadImageFile();
         if (tex != null)
         {
             Sprite spr = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2());
