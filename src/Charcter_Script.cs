@@ -17,8 +17,8 @@ public class Charcter_Script : MonoBehaviour
     public GameObject canBuyDialoge;
     public GameObject canNotBuyDialogue;
 
-    int temp;
-    int tag;
+    int lockValue;
+    int carNumber;
 
     //garage-ui
     public Text carPowerText;
@@ -102,16 +102,16 @@ public class Charcter_Script : MonoBehaviour
 
             TotalCoins.text = "" + prefs.GetTotalCoins();
 
-            temp = CharPrefs.GetLock(transform.name);
+            lockValue = CharPrefs.GetLock(transform.name);
 
             // A lock value of 0 means locked: show the overlay (child 0) and the price taken from
             // CValue by tag.
-            if (temp == 0)
+            if (lockValue == 0)
             {
-                tag = int.Parse(transform.tag);
+                carNumber = int.Parse(transform.tag);
                 transform.GetChild(0).transform.gameObject.SetActive(true);
                
-                CarPriceText.text = "" + CharPrefs.CValue[tag];
+                CarPriceText.text = "" + CharPrefs.CValue[carNumber];
                 CarPriceText.transform.parent.gameObject.SetActive(true);
             }
             else
@@ -140,14 +140,14 @@ public class Charcter_Script : MonoBehaviour
 
         TotalCoins.text = "" + prefs.GetTotalCoins();
 
-        temp = CharPrefs.GetLock(transform.name);
+        lockValue = CharPrefs.GetLock(transform.name);
         
-        if(temp == 0)
+        if(lockValue == 0)
         {
-            tag = int.Parse(transform.tag);
+            carNumber = int.Parse(transform.tag);
             transform.GetChild(0).transform.gameObject.SetActive(true);
             
-            CarPriceText.text = "" + CharPrefs.CValue[tag];
+            CarPriceText.text = "" + CharPrefs.CValue[carNumber];
             CarPriceText.transform.parent.gameObject.SetActive(true);
         }
         else
@@ -166,20 +166,20 @@ public class Charcter_Script : MonoBehaviour
     public void SelcetCarBttn(){
 
 		if (!Char_movement.Moving) {
-			tag = int.Parse(transform.tag);
+			carNumber = int.Parse(transform.tag);
 
 			if (transform.GetChild(0).transform.gameObject.activeInHierarchy) {
 				// A price equal to the balance is allowed.
-				if (CharPrefs.CValue [tag] <= prefs.GetTotalCoins ()) {				
+				if (CharPrefs.CValue [carNumber] <= prefs.GetTotalCoins ()) {				
 					canBuyDialoge.SetActive (true);
-					GetComponentInParent<Char_movement> ().CharacterCoins = CharPrefs.CValue [tag];
-					GetComponentInParent<Char_movement> ().CharacterNumber = tag;
+					GetComponentInParent<Char_movement> ().CharacterCoins = CharPrefs.CValue [carNumber];
+					GetComponentInParent<Char_movement> ().CharacterNumber = carNumber;
 				} else {
 					canNotBuyDialogue.SetActive (true);
 				}	
 
 			} else {			
-				CharPrefs.SetSelectedCharater (tag);
+				CharPrefs.SetSelectedCharater (carNumber);
 				if (PlayerPrefs.GetInt ("RemoveAds") != 1) {
 					if (Chartboost.hasInterstitial (CBLocation.Static)) {            
 						Chartboost.showInterstitial (CBLocation.Static);
@@ -202,19 +202,19 @@ public class Charcter_Script : MonoBehaviour
 	/// </summary>
 	public void OnMouseUp(){
 		if (!AppController.isDialogue && !Char_movement.Moving) {
-			tag = int.Parse(transform.tag);
+			carNumber = int.Parse(transform.tag);
 
 			if (transform.GetChild(0).transform.gameObject.activeInHierarchy) {
-				if (CharPrefs.CValue [tag] <= prefs.GetTotalCoins ()) {				
+				if (CharPrefs.CValue [carNumber] <= prefs.GetTotalCoins ()) {				
 					canBuyDialoge.SetActive (true);
-					GetComponentInParent<Char_movement> ().CharacterCoins = CharPrefs.CValue [tag];
-					GetComponentInParent<Char_movement> ().CharacterNumber = tag;
+					GetComponentInParent<Char_movement> ().CharacterCoins = CharPrefs.CValue [carNumber];
+					GetComponentInParent<Char_movement> ().CharacterNumber = carNumber;
 				} else {
 					canNotBuyDialogue.SetActive (true);
 				}	
 
 			} else {			
-				CharPrefs.SetSelectedCharater (tag);
+				CharPrefs.SetSelectedCharater (carNumber);
 				if (PlayerPrefs.GetInt ("RemoveAds") != 1) {
 					if (Chartboost.hasInterstitial (CBLocation.Static)) {            
 						Chartboost.showInterstitial (CBLocation.Static);
