@@ -18,9 +18,7 @@ public class MainMusic : MonoBehaviour {
 		}
 
 		if(GameObject.FindGameObjectsWithTag("MainMusic").Length<2 ){
-			DontDestroyOnLoad
-
-			(this.gameObject);
+			DontDestroyOnLoad(this.gameObject);
 			isPlaying = true;
 		}
 
