@@ -25,8 +25,8 @@ namespace UnityEngine
         public override int GetHashCode() => base.GetHashCode();
         static bool IsNull(Object o) => o is null || o.destroyed;
 
-        public static T Instantiate<T>(T original) where T : Object => (T)(Object)Host.Clone(original as GameObject, null);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)(Object)Host.Clone(original as GameObject, position);
+        public static T Instantiate<T>(T original) where T : Object => (T)(Object)Host.Clone((GameObject)(Object)original, null);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)(Object)Host.Clone((GameObject)(Object)original, position);
         public static void Destroy(Object obj, float t = 0f) => Host.Destroy(obj as GameObject, t);
         public static void DontDestroyOnLoad(Object target) => ((GameObject)target).transform.root.gameObject.kept = true;
     }
